@@ -1,0 +1,4 @@
+namespace RallaTor.Utils
+{
+	public enum NtoLFormats {CentsFormat, AllLetterFormat};
+}
