@@ -23,6 +23,11 @@ namespace RallaTor.Utils.Example
 			Console.WriteLine(loaded.ReplaceParams(sql));
 
 			Console.WriteLine(Helpers.CurrencyToLetters(1234.05, "pesos", "M.N.", NtoLFormats.CentsFormat));
+
+			Dial dial = new Dial();
+			Console.WriteLine(dial.IsConnectedToInternet());
+			Console.WriteLine(dial.DialUp("Oficina"));
+			Console.WriteLine(dial.HangUp("Oficina"));
 		}
 	}
 }
