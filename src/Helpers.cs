@@ -425,9 +425,9 @@ namespace RallaTor.Utils
 						if (Scale +1 < Length) blnEvaluate = (System.Convert.ToInt32(strNumberStr.Substring(i - 5, 3)) > 0);
 						if (blnEvaluate) 
 						{	
-							// A unit digit of 1 picks the singular ("millón"), so 21000000 also
-							// reads as singular here because only the last digit is checked.
-							strNumeroLetras += (Unidad == 1 ? Caption1[Scale /2]: Caption2[Scale /2]);
+							// The singular ("millón") is only for exactly one: the digits from the left
+							// up to this group's unit make 1, so 21000000 reads "millones".
+							strNumeroLetras += (System.Convert.ToInt32(strNumberStr.Substring(0, i + 1)) == 1 ? Caption1[Scale /2]: Caption2[Scale /2]);
 							strNumeroLetras += " ";
 						}
 						break;

@@ -17,6 +17,14 @@ namespace RallaTor.Utils.Tests
 			Assert.Equal("cien", Helpers.IntegerToLetters(100, ""));
 			Assert.Equal("ciento uno", Helpers.IntegerToLetters(101, ""));
 			Assert.Equal("dieciseis mil quince", Helpers.IntegerToLetters(16015, ""));
+
+			Assert.Equal("un millón", Helpers.IntegerToLetters(1000000, ""));
+			Assert.Equal("un millón uno", Helpers.IntegerToLetters(1000001, ""));
+			Assert.Equal("dos millones", Helpers.IntegerToLetters(2000000, ""));
+			Assert.Equal("veintiun millones", Helpers.IntegerToLetters(21000000, ""));
+			Assert.Equal("ciento un millones", Helpers.IntegerToLetters(101000000, ""));
+			Assert.Equal("un mil un millones", Helpers.IntegerToLetters(1001000000, ""));
+
 			Assert.Equal("un mil doscientos treinta y cuatro pesos 05/100 M.N.", Helpers.CurrencyToLetters(1234.05, "pesos", "M.N.", NtoLFormats.CentsFormat));
 			Assert.Equal("cien pesos cinco centavos", Helpers.CurrencyToLetters(100.05, "pesos", "centavos", NtoLFormats.AllLetterFormat));
 		}
