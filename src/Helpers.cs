@@ -98,10 +98,10 @@ namespace RallaTor.Utils
 			object objRetorno = value1;
 			try
 			{
-				if (value1.Equals(value2)) 
+				if (value1 == value2)
 					objRetorno = returnValue;
 
-				if (value1 == value2)
+				if (value1.Equals(value2)) 
 					objRetorno = returnValue;
 			}
 			catch{}

@@ -47,6 +47,8 @@ namespace RallaTor.Utils.Tests
 			Assert.Equal(5, Helpers.NullIf(5, 6));
 			Assert.Equal("x", Helpers.IfEqualValue(5, 5, "x"));
 			Assert.Equal(5, Helpers.IfEqualValue(5, 6, "x"));
+			Assert.Equal("x", Helpers.IfEqualValue(null, null, "x"));
+			Assert.Null(Helpers.IfEqualValue(null, 5, "x"));
 			Assert.True(Helpers.IsNull(null));
 			Assert.True(Helpers.IsNull(DBNull.Value));
 			Assert.False(Helpers.IsNull(0));
