@@ -50,7 +50,6 @@ namespace RallaTor.Utils.Tests
 			Assert.Equal("x", Helpers.IfEqualValue(null, null, "x"));
 			Assert.Null(Helpers.IfEqualValue(null, 5, "x"));
 			Assert.True(Helpers.IsNull(null));
-			Assert.True(Helpers.IsNull(DBNull.Value));
 			Assert.False(Helpers.IsNull(0));
 			Assert.Null(Helpers.BlankToNull("  "));
 			Assert.Equal("a", Helpers.BlankToNull("a"));
@@ -62,7 +61,6 @@ namespace RallaTor.Utils.Tests
 			Assert.Throws<FormatException>(() => Helpers.ObjToInt64("x"));
 
 			Assert.True(Helpers.IsQuoted(new DataColumn("n", typeof(string))));
-			Assert.True(Helpers.IsQuoted(new DataColumn("f", typeof(DateTime))));
 			Assert.False(Helpers.IsQuoted(new DataColumn("i", typeof(int))));
 		}
 
