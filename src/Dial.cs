@@ -11,7 +11,7 @@ namespace RallaTor.Utils
 		/// of prompting.
 		/// </summary>
 		[DllImport("wininet.dll")] 
-		private static extern int InternetDial(IntPtr hwndParent, string lpszConnectoid,int dwFlags,out int lpdwConnection,int dwReserved);
+		private static extern int InternetDial(IntPtr hwndParent, string lpszConnectoid,int dwFlags,out IntPtr lpdwConnection,int dwReserved);
 		private const int INTERNET_CONNECTION_MODEM = 1;
 		private const int INTERNET_CONNECTION_LAN = 2;
 		private const int INTERNET_CONNECTION_PROXY = 4;
@@ -20,12 +20,12 @@ namespace RallaTor.Utils
 		private const int INTERNET_AUTODIAL_FORCE_ONLINE = 1;
 		private const int INTERNET_AUTODIAL_FORCE_UNATTENDED =2; 
 		private const int INTERNET_AUTODIAL_FAILIFSECURITYCHECK= 4;
-		private int m_mlConnection;
+		private IntPtr m_mlConnection;
 
 		[DllImport("wininet.dll")]
 		private static extern bool InternetGetConnectedState(out int Description,int ReservedValue);
         [DllImport("wininet.dll")] 
-		private static extern  int  InternetHangUp (int lpdwConnection, int ReservedValue);
+		private static extern  int  InternetHangUp (IntPtr lpdwConnection, int ReservedValue);
                    
 		public bool IsConnectedToInternet()
 		{

@@ -2,11 +2,13 @@
  * Stand-in for the Windows Internet API (wininet.dll), so that Dial runs where that library and a
  * modem are missing. It holds only the three functions that Dial calls: a dialed connection is a
  * handle kept open in this process until it is hung up, and the machine counts as connected when a
- * network interface other than loopback is up, or while such a connection is open.
+ * network interface other than loopback is up, or while such a connection is open. As in the real
+ * API, a handle is pointer-sized: the address of the connection's slot.
  */
 #include <ifaddrs.h>
 #include <net/if.h>
 #include <stddef.h>
+#include <stdint.h>
 
 #define INTERNET_CONNECTION_MODEM 1
 #define INTERNET_CONNECTION_LAN 2
@@ -41,19 +43,20 @@ int InternetGetConnectedState(int *description, int reserved)
 	return *description != 0;
 }
 
-int InternetDial(void *hwndParent, const char *connectoid, int flags, int *connection, int reserved)
+int InternetDial(void *hwndParent, const char *connectoid, int flags, intptr_t *connection, int reserved)
 {
 	if (connectoid == NULL || connectoid[0] == '\0') return ERROR_NO_CONNECTION_NAME;
 	if (last_handle + 1 >= MAX_CONNECTIONS) return ERROR_TOO_MANY_CONNECTIONS;
 	open_connections[++last_handle] = 1;
-	*connection = last_handle;
+	*connection = (intptr_t)&open_connections[last_handle];
 	return 0;
 }
 
-int InternetHangUp(int connection, int reserved)
+int InternetHangUp(intptr_t connection, int reserved)
 {
-	if (connection <= 0 || connection >= MAX_CONNECTIONS || !open_connections[connection])
+	intptr_t i = (connection - (intptr_t)open_connections) / (intptr_t)sizeof(int);
+	if (i <= 0 || i >= MAX_CONNECTIONS || connection != (intptr_t)&open_connections[i] || !open_connections[i])
 		return ERROR_NOT_OPEN;
-	open_connections[connection] = 0;
+	open_connections[i] = 0;
 	return 0;
 }
