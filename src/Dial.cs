@@ -20,7 +20,7 @@ namespace RallaTor.Utils
 		private const int INTERNET_AUTODIAL_FORCE_ONLINE = 1;
 		private const int INTERNET_AUTODIAL_FORCE_UNATTENDED =2; 
 		private const int INTERNET_AUTODIAL_FAILIFSECURITYCHECK= 4;
-		private IntPtr m_mlConnection;
+		private IntPtr m_connection;
 
 		[DllImport("wininet.dll")]
 		private static extern bool InternetGetConnectedState(out int Description,int ReservedValue);
@@ -39,16 +39,15 @@ namespace RallaTor.Utils
 		/// </summary>
 		public int HangUp(string p_connectionName)
 		{
-			return InternetHangUp(m_mlConnection,0);
+			return InternetHangUp(m_connection,0);
 		}
 
 		public int DialUp(string p_connectionName)
 		{
-			m_mlConnection=0;
+			m_connection=0;
 			// The connection handle is kept in this instance so HangUp can close it later; it is
 			// reset first so a failed dial leaves no stale handle.
-			int erro = InternetDial(IntPtr.Zero,p_connectionName ,INTERNET_DIAL_UNATTENDED,out m_mlConnection,0);
-			return erro;
+			return InternetDial(IntPtr.Zero,p_connectionName ,INTERNET_DIAL_UNATTENDED,out m_connection,0);
 		}
 	}
 }
