@@ -140,11 +140,9 @@ namespace RallaTor.Utils
 		/// </summary>
 		public static string scm( string info, bool allowempty )
 		{
-			string str = info;
 			// Unless allowempty is set, an empty string becomes the SQL literal null without
 			// quotes; a null input is quoted as an empty string.
-			str = allowempty || str != "" ? "'" + cm(str) + "'" : "null";
-			return str;
+			return allowempty || info != "" ? "'" + cm(info) + "'" : "null";
 		}
 
 		/// <summary>
@@ -319,7 +317,7 @@ namespace RallaTor.Utils
 			Size = strNumberStr.Length % 3;
 			// Pads to a multiple of three digits so each pass reads one full hundreds-tens-units
 			// group, e.g. 1234 becomes "001234".
-			if (Size > 0) strNumberStr = strNumberStr.PadLeft(strNumberStr.Length + (3 - Size), System.Convert.ToChar("0"));
+			if (Size > 0) strNumberStr = strNumberStr.PadLeft(strNumberStr.Length + (3 - Size), '0');
 
 			Length = strNumberStr.Length / 3;
 			// More than eight groups is rejected; an int never reaches that, so the limit only
