@@ -304,10 +304,10 @@ namespace RallaTor.Utils
 			string[]  Tens = new string[] { "diez", "veinte", "treinta", "cuarenta", "cincuenta", "sesenta", "setenta", "ochenta", "noventa" };
 			string[] Hundred = new string[] {"cien", "ciento", "doscientos", "trescientos", "cuatrocientos", "quinientos", "seiscientos", "setecientos", "ochocientos", "novecientos"};
 			string[] One = new string[] {"un" };
-			string[] Teens1 = new string[] {"dieci", "veinti" };
+			string[] TensPrefix = new string[] {"dieci", "veinti" };
 			string[] Teens = new string[] {"once", "doce", "trece", "catorce", "quince"};
-			string[] Caption1 = new  string[] {"mil", "millón", "billón", "trillón"};
-			string[] Caption2 = new  string[] {"mil", "millones", "billones", "trillones"};
+			string[] ScaleSingular = new  string[] {"mil", "millón", "billón", "trillón"};
+			string[] ScalePlural = new  string[] {"mil", "millones", "billones", "trillones"};
 
 			#endregion
 
@@ -358,13 +358,13 @@ namespace RallaTor.Utils
 							else
 								if ( Unidad <= 5 )	strNumeroLetras += Teens[Unidad -1 ]+" ";
 							else
-								strNumeroLetras += Teens1[0] + Numbers[ Unidad ]+" ";
+								strNumeroLetras += TensPrefix[0] + Numbers[ Unidad ]+" ";
 							break;
 						case 2:
 							if ( Unidad == 0) 
 								strNumeroLetras += Tens[Decena -1];
 							else
-							{	strNumeroLetras += Teens1[1];
+							{	strNumeroLetras += TensPrefix[1];
 								// Inside "veinti", one becomes "un" when a scale word or caption
 								// follows, so 21 with a caption gives "veintiun".
 								strNumeroLetras += !((Scale != 0 || Caption) && Unidad == 1) ?  Numbers[ Unidad ] : One[0];
@@ -411,7 +411,7 @@ namespace RallaTor.Utils
 					case 5:
 					case 7:
 						if (Decena + Centena + Unidad != 0)
-							strNumeroLetras += (Caption1[0] + " ");
+							strNumeroLetras += (ScaleSingular[0] + " ");
 						break;
 					case 2:
 					case 4:
@@ -425,7 +425,7 @@ namespace RallaTor.Utils
 						{	
 							// The singular ("millón") is only for exactly one: the digits from the left
 							// up to this group's unit make 1, so 21000000 reads "millones".
-							strNumeroLetras += (System.Convert.ToInt32(strNumberStr.Substring(0, i + 1)) == 1 ? Caption1[Scale /2]: Caption2[Scale /2]);
+							strNumeroLetras += (System.Convert.ToInt32(strNumberStr.Substring(0, i + 1)) == 1 ? ScaleSingular[Scale /2]: ScalePlural[Scale /2]);
 							strNumeroLetras += " ";
 						}
 						break;
